@@ -49,6 +49,7 @@ public class CharacterSelection : MonoBehaviour {
 
 		jets [Constants.playerNumber].jetObject.SetActive (true);
 		jets [Constants.playerNumber].jetSpecs.SetActive (true);
+		jetNameText.text = jets [Constants.playerNumber].JetName;
 
 		btnPlay.GetComponent<Button> ().enabled = true;
 		btnBuy.SetActive (false);
@@ -72,6 +73,7 @@ public class CharacterSelection : MonoBehaviour {
 
 		if (Constants.TotalCash >= jets [Constants.playerNumber].Jetprice) {
 			Constants.TotalCash -= jets [Constants.playerNumber].Jetprice;
+			MainmeuManager.instance.setTotalCash ();
 			purchaseJet (Constants.playerNumber);
 		} else {
 			IntegrationManager.Instance.Purchase_NonConsumable(playerIAId[Constants.playerNumber]);

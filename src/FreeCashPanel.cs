@@ -97,7 +97,7 @@ public class FreeCashPanel : MonoBehaviour {
 	string tempMsg;
 	
 	// Tapjoy functions
-	public void TapJoyRewards(){}
+	public void TapJoyRewards(){ Ads.ShowOfferwall (); }
 	
 	public void TJPanel (bool enable)
 	{
@@ -149,7 +149,7 @@ public class FreeCashPanel : MonoBehaviour {
 		}
 		// With no saved timer the first reward is ready straight away.
 		if (!PlayerPrefs.HasKey ("RewardTimer")) {
-			PlayerPrefs.SetFloat ("RewardTimer", TimeInSecondsToRewardAfter);
+			PlayerPrefs.SetFloat ("RewardTimer", 0);
 			canCollectReward = true;
 			rewardTime = 0;
 			FreeCashTimeTxt.text = "Collect!\n"+ TimerReward.ToString() + " " + RewardType.ToString() ;

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy turns to the player's jet and fires at it with its WeaponController while the jet is
+/// within range of its current weapon.
+/// </summary>
+public class EnemyController : MonoBehaviour {
+
+	/// <summary>Seconds between shots.</summary>
+	public float FireInterval = 1;
+
+	float nextFire;
+
+	void Update () {
+		PlayerController player = GameUI.instance.play;
+		WeaponController weapon = GetComponent<WeaponController> ();
+		if (!player || Time.time < nextFire || Vector3.Distance (player.transform.position, transform.position) > weapon.WeaponLists [weapon.CurrentWeapon].Range)
+			return;
+		nextFire = Time.time + FireInterval;
+		transform.LookAt (player.transform);
+		weapon.Shoot ();
+	}
+}
