@@ -11,7 +11,7 @@ public static class Billing
 
 	public static void Purchase (string productId, bool consumable, Action<bool> onResult)
 	{
-		Console.WriteLine ("Billing: " + productId + (answerPaid ? " paid" : " unpaid"));
+		Console.WriteLine ("Billing: " + productId + (consumable ? " (consumable)" : "") + (answerPaid ? " paid" : " unpaid"));
 		onResult (answerPaid);
 	}
 }
