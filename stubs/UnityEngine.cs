@@ -245,9 +245,7 @@ namespace UnityEngine
 		public static bool GetKeyUp (KeyCode key) { return up == key; }
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
