@@ -9,11 +9,15 @@ public class EnemyController : MonoBehaviour {
 	/// <summary>Seconds between shots.</summary>
 	public float FireInterval = 1;
 
+	WeaponController weapon;
 	float nextFire;
+
+	void Awake () {
+		weapon = GetComponent<WeaponController> ();
+	}
 
 	void Update () {
 		PlayerController player = GameUI.instance.play;
-		WeaponController weapon = GetComponent<WeaponController> ();
 		if (!player || Time.time < nextFire || Vector3.Distance (player.transform.position, transform.position) > weapon.WeaponLists [weapon.CurrentWeapon].Range)
 			return;
 		nextFire = Time.time + FireInterval;
