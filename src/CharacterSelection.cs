@@ -51,9 +51,12 @@ public class CharacterSelection : MonoBehaviour {
 		jets [Constants.playerNumber].jetSpecs.SetActive (true);
 		jetNameText.text = jets [Constants.playerNumber].JetName;
 
-		btnPlay.GetComponent<Button> ().enabled = true;
-		btnBuy.SetActive (false);
-		jetPriceText.enabled = false;
+		// The remembered jet may be a locked one, which shows its price and Buy as btnArrow does.
+		bool showPrice = Constants.isPlayerLocked (Constants.playerNumber);
+		jetPriceText.text = jets [Constants.playerNumber].Jetprice.ToString ();
+		btnPlay.GetComponent<Button> ().enabled = !showPrice;
+		btnBuy.SetActive (showPrice);
+		jetPriceText.enabled = showPrice;
 
 
 

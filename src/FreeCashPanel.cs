@@ -109,7 +109,7 @@ public class FreeCashPanel : MonoBehaviour {
 	
 	public void VideoRewards(){
 		if (VideoType == videos.UnityRewardVideo)
-			IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash", 100);
+			IntegrationManager.Instance.ShowUnityAds_RewardedVideo("Cash", videoReward);
 	}
 	
 	public void CollectTimerReward()

@@ -45,9 +45,10 @@ public class GameManager : MonoBehaviour {
 
 		GameObject playerObject	= Instantiate(Players[Constants.playerNumber],currentLevel.playerStartPosition.position, new Quaternion ()) as GameObject;
 
-		// getDestination returns null when the first task needs kills, and LookAt with null would
-		// fail.
-		playerObject.transform.LookAt (currentLevel.getDestination ());
+		// getDestination returns null when the first task needs kills; the jet then keeps its start
+		// heading.
+		if (currentLevel.getDestination ())
+			playerObject.transform.LookAt (currentLevel.getDestination ());
 
 	}
 

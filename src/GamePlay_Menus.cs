@@ -38,6 +38,7 @@ public class GamePlay_Menus : MonoBehaviour {
 	public void Resume()
 	{
 		
+		GameUI.instance.mode = GameUI.Mode.GamePlay;
 		if (GameUI.instance.play) {
 			GameUI.instance.play.Active = true;
 		}

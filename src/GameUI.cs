@@ -77,10 +77,11 @@ public class GameUI : MonoBehaviour {
 		game = (GameManager)FindObjectOfType (typeof(GameManager));
 		play = (PlayerController)FindObjectOfType (typeof(PlayerController));
 		
-		weapon = play.GetComponent<WeaponController> ();
-		
-		
-		setSpeedSlider ();
+		// The player may spawn later; GamePlayUI looks it up again and sets the slider then.
+		if (play) {
+			weapon = play.GetComponent<WeaponController> ();
+			setSpeedSlider ();
+		}
 		ChangeControlUI (Constants.CurrentControl);
 	}
 
@@ -103,6 +104,7 @@ public class GameUI : MonoBehaviour {
 	}
 	public void GamePause()
 	{
+		mode = Mode.Pause;
 		if(play)
 		{
 			play.Active = false;
@@ -120,7 +122,8 @@ public class GameUI : MonoBehaviour {
 	void GamePlayUI () {
 		
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			mode = Mode.Pause;
+			GamePause ();
+			return;
 
 		}
 		if (play) {
@@ -141,12 +144,14 @@ public class GameUI : MonoBehaviour {
 			if(play)
 			{
 				weapon = play.GetComponent<WeaponController>();
+				setSpeedSlider ();
 			}
 		}
 	}
 
 	public void GameOverScreen()
 	{
+		mode = Mode.GameOver;
 		if (play) {
 			play.Active = false;
 		}
@@ -160,7 +165,7 @@ public class GameUI : MonoBehaviour {
 
 	public void GameComplete()
 	{
-		
+		mode = Mode.GameComplete;
 		if (play) {
 			play.Active = false;
 		}
@@ -180,12 +185,12 @@ public class GameUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Uses WaitForSeconds, which follows timeScale, so it has to run before the time scale is set
-	/// to 0.
+	/// The first wait is in real time, so the game-over ad still follows a pause or time over that
+	/// set the time scale to 0.
 	/// </summary>
 	IEnumerator addDisplay(string addName,float timeDelay)
 	{
-		yield return new WaitForSeconds (timeDelay);
+		yield return new WaitForSecondsRealtime (timeDelay);
 		if (addName == "GameOver") {
 		
 			IntegrationManager.Instance.GameFailPanel ();
@@ -206,6 +211,7 @@ public class GameUI : MonoBehaviour {
 
 	public void TimeOver()
 	{
+		mode = Mode.Pause;
 		if (play) {
 			play.Active = false;
 		}

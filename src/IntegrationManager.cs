@@ -41,6 +41,7 @@ public class IntegrationManager : MonoBehaviour {
 				return;
 			if (rewardType == "TimeReward") {
 				GameUI.instance.timeOverScreen.SetActive (false);
+				GameUI.instance.mode = GameUI.Mode.GamePlay;
 				Time.timeScale = 1.0f;
 				GameManager.instance.currentLevel.BuyCounting (amount);
 			} else if (rewardType == "DoubleReward") {

@@ -38,10 +38,12 @@ public class Level : MonoBehaviour {
 
 		for (int i = 0; i < tasks.Count; i++) {
 			
-			// Only the current task's destination is shown at a time.
-			tasks[i].destination.gameObject.SetActive(false);		}
+			// Only the current task's destination is shown at a time; a kill-only task may have none.
+			if (tasks[i].destination)
+				tasks[i].destination.gameObject.SetActive(false);		}
 		destinationIndex = 0;
-		tasks [destinationIndex].destination.gameObject.SetActive (true);
+		if (tasks [destinationIndex].destination)
+			tasks [destinationIndex].destination.gameObject.SetActive (true);
 		if (tasks [destinationIndex].description != string.Empty) {
 			
 			GameUI.instance.missionDescription.GetComponent<LevelDescription>().SetDescription(tasks [destinationIndex].description);
@@ -86,7 +88,7 @@ public class Level : MonoBehaviour {
 		Debug.Log ("Next next destination check");
 		// Kill counts are totals for the whole mission, not per task, so PlanesTokill must be
 		// given as a running total.
-		if (tasks [destinationIndex].PlanesTokill <= totalPersonKilled) {
+		if (destinationIndex < tasks.Count && tasks [destinationIndex].PlanesTokill <= totalPersonKilled) {
 
 						NextDestination ();
 				}

@@ -231,6 +231,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time, deltaTime, timeScale = 1;
+		internal static float unscaledTime;
 	}
 
 	public enum KeyCode { Escape }
@@ -249,6 +250,12 @@ namespace UnityEngine
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
+	}
+
+	public class WaitForSecondsRealtime
+	{
+		internal float seconds;
+		public WaitForSecondsRealtime (float seconds) { this.seconds = seconds; }
 	}
 
 	[AttributeUsage (AttributeTargets.Field, AllowMultiple = true)]
@@ -321,6 +328,7 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public float wake;
+			public bool realtime;
 			public int frame;
 		}
 
@@ -333,7 +341,7 @@ namespace UnityEngine
 			scenes.Clear ();
 			invokes.Clear ();
 			routines.Clear ();
-			Time.time = 0;
+			Time.time = Time.unscaledTime = 0;
 			Time.timeScale = 1;
 			Input.acceleration = default;
 			Application.isPlaying = true;
@@ -345,6 +353,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.unscaledTime += FrameTime;
 			foreach (MonoBehaviour b in Running ())
 				if (!b.started && Runs (b)) {
 					b.started = true;
@@ -360,7 +369,7 @@ namespace UnityEngine
 						Send (call.owner, call.method);
 				}
 			foreach (Routine r in routines.ToList ())
-				if (routines.Contains (r) && r.frame < frame && r.wake <= Time.time) {
+				if (routines.Contains (r) && r.frame < frame && r.wake <= (r.realtime ? Time.unscaledTime : Time.time)) {
 					if (r.owner && r.owner.gameObject.activeInHierarchy)
 						Resume (r);
 					else
@@ -413,7 +422,7 @@ namespace UnityEngine
 			b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke (b, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
-		/// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds scaled time.</summary>
+		/// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds scaled time, WaitForSecondsRealtime real time.</summary>
 		internal static void Resume (Routine r)
 		{
 			if (!routines.Contains (r))
@@ -423,7 +432,8 @@ namespace UnityEngine
 				return;
 			}
 			r.frame = frame;
-			r.wake = Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
+			r.realtime = r.body.Current is WaitForSecondsRealtime;
+			r.wake = r.body.Current is WaitForSecondsRealtime real ? Time.unscaledTime + real.seconds : Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
 		}
 
 		static MethodInfo memberwiseClone = typeof(object).GetMethod ("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -24,6 +24,19 @@ public class GameplayTests
 		Assert.False (Play.Shown ("Joystick"));
 		Play.Run ("wait 1");
 		Assert.Equal ("59", Play.TextOf ("TimeLeft"));
+
+		// A mission that opens with a kill task that has no destination.
+		Play.Start ();
+		var build = Engine.scenes [2].build;
+		Engine.scenes [2] = ("gameplay", () => {
+			build ();
+			Level level = ((GameManager)Object.FindObjectOfType (typeof(GameManager))).Level [0].GetComponent<Level> ();
+			level.tasks.RemoveAt (0);
+			level.tasks [0].destination = null;
+		});
+		Play.Run (Play.ToMission.Append ("wait 1").ToArray ());
+		Assert.Equal ("Shoot down enemy 1", Play.TextOf ("Text"));
+		Assert.Equal ("59", Play.TextOf ("TimeLeft"));
 	}
 
 	[Fact]
@@ -54,6 +67,7 @@ public class GameplayTests
 		Assert.Equal ("60", Play.TextOf ("TimeLeft"));
 		Play.Run ("wait 1");
 		Assert.Equal ("59", Play.TextOf ("TimeLeft"));
+		Assert.True (Jet.Active);
 	}
 
 	[Fact]
@@ -112,6 +126,7 @@ public class GameplayTests
 		Play.Start (Play.ToMission);
 		Assert.Contains ("Ad: interstitial GamePause", Play.Run ("click GamePause"));
 		Assert.Equal (0, Time.timeScale);
+		Assert.False (Jet.Active);
 		Play.Run ("click TiltControl");
 		Assert.True (Play.Shown ("Touch"));
 		Assert.Equal (Constants.Control.Tilt, Constants.CurrentControl);
@@ -120,6 +135,11 @@ public class GameplayTests
 		Play.Run ("click Resume");
 		Assert.False (Play.Shown ("PauseScreen"));
 		Assert.Equal (1, Time.timeScale);
+		Play.Run ("key Escape");
+		Assert.True (Play.Shown ("PauseScreen"));
+		Assert.False (Jet.Active);
+		Play.Run ("click Resume", "click ChangeWeapon");
+		Assert.Equal ("Missile", GameUI.instance.currentWeapon.sprite.name);
 
 		Play.Run ("click GamePause", "click btnshowGameOver");
 		Assert.True (Play.Shown ("GameOverScreen"));

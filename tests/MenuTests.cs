@@ -86,6 +86,14 @@ public class MenuTests
 		Play.Run ("click Next");
 		Assert.Equal ("Falcon", Play.TextOf ("JetName"));
 		Assert.False (Play.Shown ("Buy"));
+
+		// The jet number is kept across scene loads: a new menu opens on the remembered locked jet.
+		Play.Start (Play.ToMenu.Append ("click Play").ToArray ());
+		Constants.playerNumber = 2;
+		Play.Run ("click LevelPlay");
+		Assert.Equal ("3000", Play.TextOf ("JetPrice"));
+		Assert.True (Play.Shown ("Buy"));
+		Assert.False (GameObject.Find ("JetPlay").GetComponent<Button> ().enabled);
 	}
 
 	[Fact]
