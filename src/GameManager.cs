@@ -47,8 +47,9 @@ public class GameManager : MonoBehaviour {
 
 		// getDestination returns null when the first task needs kills; the jet then keeps its start
 		// heading.
-		if (currentLevel.getDestination ())
-			playerObject.transform.LookAt (currentLevel.getDestination ());
+		Transform destination = currentLevel.getDestination ();
+		if (destination)
+			playerObject.transform.LookAt (destination);
 
 	}
 

@@ -432,8 +432,9 @@ namespace UnityEngine
 				return;
 			}
 			r.frame = frame;
-			r.realtime = r.body.Current is WaitForSecondsRealtime;
-			r.wake = r.body.Current is WaitForSecondsRealtime real ? Time.unscaledTime + real.seconds : Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
+			WaitForSecondsRealtime real = r.body.Current as WaitForSecondsRealtime;
+			r.realtime = real != null;
+			r.wake = r.realtime ? Time.unscaledTime + real.seconds : Time.time + ((r.body.Current as WaitForSeconds)?.seconds ?? 0);
 		}
 
 		static MethodInfo memberwiseClone = typeof(object).GetMethod ("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
