@@ -105,7 +105,7 @@ public class CharacterSelection : MonoBehaviour {
 	public void btn_Play()
 	{
 
-		MainmeuManager.instance.popup_Loading.GetComponent <Loading>().levelName (2);
+		MainmeuManager.instance.popup_Loading.GetComponent <Loading>().levelName ((int)Constants.Scene.gameplay);
 		MainmeuManager.instance.popup_Loading.SetActive(true);
 		// Loading screen is shown first; the ad call follows half a second later.
 		Invoke ("DelayAdd",0.5f);

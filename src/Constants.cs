@@ -95,8 +95,7 @@ public static class Constants {
 	public static Control CurrentControl
 	{
 		get{
-			// Default 2 is Joystick in the Control enum.
-			return (Control)PlayerPrefs.GetInt("Control",2);
+			return (Control)PlayerPrefs.GetInt("Control",(int)Control.Joystick);
 		}
 		set
 		{

@@ -17,8 +17,7 @@ public class GamePlay_Menus : MonoBehaviour {
 		// Time scale is reset before leaving, since pause and level end set it to 0 and it would
 		// carry over.
 		Time.timeScale = 1.0f;
-		// Build index 1 is the menu scene, matching Constants.Scene.
-		SceneManager.LoadScene (1);
+		SceneManager.LoadScene ((int)Constants.Scene.menu);
 		if (IntegrationManager.Instance) {
 			IntegrationManager.Instance.HomeButton ();
 		}

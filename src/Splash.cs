@@ -5,8 +5,8 @@ public class Splash : MonoBehaviour {
 
 	public void TapToContinue(){
 		
-		// Builds index 1 is handed to the loading object before it is shown.
-		loadingObj.GetComponent<Loading> ().levelName (1);
+		// The scene to load is handed to the loading object before it is shown.
+		loadingObj.GetComponent<Loading> ().levelName ((int)Constants.Scene.menu);
 		loadingObj.SetActive (true);
 	}
 }

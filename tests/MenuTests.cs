@@ -8,7 +8,7 @@ public class MenuTests
 {
 	static string ReloadMenu ()
 	{
-		SceneManager.LoadScene (1);
+		SceneManager.LoadScene ((int)Constants.Scene.menu);
 		return Play.Run ("wait 0.1");
 	}
 
