@@ -88,8 +88,7 @@ public class GameUI : MonoBehaviour {
 	
 	void setSpeedSlider ()
 	{
-		// Speed slider runs from 20 to the flight's top speed.
-		speedSlider.minValue = 20;
+		speedSlider.minValue = play.flight.SpeedMin;
 		speedSlider.maxValue = play.flight.SpeedMax;
 		speedSlider.value = play.flight.Speed;
 	}
