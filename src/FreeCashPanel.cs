@@ -157,8 +157,7 @@ public class FreeCashPanel : MonoBehaviour {
 			currentDate = System.DateTime.Now;
 			// LastGameTime holds DateTime.ToBinary as text; FromBinary turns it back into the
 			// saved moment.
-			long temp = Convert.ToInt64(PlayerPrefs.GetString("LastGameTime"));
-			DateTime oldDate = DateTime.FromBinary(temp);
+			DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("LastGameTime")));
 			Difference = currentDate.Subtract(oldDate);
 			// Time spent away counts against the countdown: 1800 saved with 600 seconds elapsed
 			// leaves 1200.
@@ -194,8 +193,8 @@ public class FreeCashPanel : MonoBehaviour {
 				// Counts down by frame time while the screen is open; the value is only persisted
 				// when MainPanel closes.
 				rewardTime -= Time.deltaTime;
-				TimeSpan t = TimeSpan.FromSeconds (rewardTime);
-				FreeCashTimeTxt.text = "Collect In:\n" + string.Format ("{0:D2}h {1:D2}m {2:D2}s", t.Hours, t.Minutes, t.Seconds);
+				TimeSpan remaining = TimeSpan.FromSeconds (rewardTime);
+				FreeCashTimeTxt.text = "Collect In:\n" + string.Format ("{0:D2}h {1:D2}m {2:D2}s", remaining.Hours, remaining.Minutes, remaining.Seconds);
 			} else {
 				rewardTime = 0;
 				FreeCashTimeTxt.text = "Collect!\n" + TimerReward.ToString () + " " + RewardType.ToString ();
@@ -213,10 +212,10 @@ public class FreeCashPanel : MonoBehaviour {
 	public void OpenPanel(string name)
 	{
 		tempMsg = string.Empty;
-		foreach (PanelSystem temp in Panels) {
-			if(temp.panel.name.Equals(name))
+		foreach (PanelSystem panelSystem in Panels) {
+			if(panelSystem.panel.name.Equals(name))
 			{
-				temp.Enable();
+				panelSystem.Enable();
 				if(name.Equals("TapjoyPanel"))
 				{
 					tempMsg = "Complete offers to earn \n Free Cash";
@@ -239,21 +238,21 @@ public class FreeCashPanel : MonoBehaviour {
 				{
 					tempMsg = "Free Cash";
 				}
-				setTitleMessage(temp, tempMsg);
+				setTitleMessage(panelSystem, tempMsg);
 			}
-			else if(temp.panel.name != "MainPanel")
+			else if(panelSystem.panel.name != "MainPanel")
 			{
-				temp.Disable();
+				panelSystem.Disable();
 			}
 		}
 	}
 	
 	public void ClosePanel(string name)
 	{
-		foreach (PanelSystem temp in Panels) {
-			if(temp.panel.name.Equals(name))
+		foreach (PanelSystem panelSystem in Panels) {
+			if(panelSystem.panel.name.Equals(name))
 			{
-				temp.Disable();
+				panelSystem.Disable();
 				// Stops any running typing coroutine so it cannot keep writing into a panel that
 				// is now hidden.
 				StopAllCoroutines();

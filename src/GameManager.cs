@@ -74,10 +74,10 @@ public class GameManager : MonoBehaviour {
 
 	void showGameOver()
 	{
-		GameUI temp = (GameUI)FindObjectOfType (typeof(GameUI));
-		if (temp) {
-			temp.mode  = GameUI.Mode.GameOver;
-			temp.GameOverScreen ();
+		GameUI gameUI = (GameUI)FindObjectOfType (typeof(GameUI));
+		if (gameUI) {
+			gameUI.mode  = GameUI.Mode.GameOver;
+			gameUI.GameOverScreen ();
 		}
 	}
 

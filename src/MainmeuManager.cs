@@ -308,11 +308,11 @@ public class MainmeuManager : MonoBehaviour {
 
 	public void freeCashButton(){
 		// Creates a new copy on every press; earlier copies are not removed here.
-		GameObject obj1 = Instantiate (popup_FreeCash) as GameObject;
+		GameObject freeCash = Instantiate (popup_FreeCash) as GameObject;
 		// Passing false keeps the prefab's local layout instead of its world position.
-		obj1.GetComponent<RectTransform>().SetParent (gameObject.transform, false);
+		freeCash.GetComponent<RectTransform>().SetParent (gameObject.transform, false);
 
-		obj1.name = "FreeCash";
+		freeCash.name = "FreeCash";
 	}
 
 
