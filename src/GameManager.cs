@@ -76,7 +76,6 @@ public class GameManager : MonoBehaviour {
 	{
 		GameUI gameUI = (GameUI)FindObjectOfType (typeof(GameUI));
 		if (gameUI) {
-			gameUI.mode  = GameUI.Mode.GameOver;
 			gameUI.GameOverScreen ();
 		}
 	}
